@@ -16,7 +16,7 @@ namespace Sage.Security
         {
             bool hasRights = false;
 
-            WindowsIdentity loginIdentity = WindowsLoginHelper.GetWindowsIdentity(domainName, userName, password);
+            WindowsIdentity loginIdentity = WindowsLoginHelper.GetWindowsIdentity(userName, domainName, password);
 
             if (loginIdentity != null)
             {

@@ -165,7 +165,7 @@ namespace Sage.Security
         {
             WindowsIdentity identity = null;
 
-            IntPtr loginToken = WindowsLoginHelper.GetLoginToken(domain, username, password);
+            IntPtr loginToken = WindowsLoginHelper.GetLoginToken(username, domain, password);
             if (loginToken != IntPtr.Zero)
             {
                 try
