@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Security;
 using Sage.Security.Cryptography;
 using Xunit;
