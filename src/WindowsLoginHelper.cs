@@ -50,15 +50,15 @@ namespace Sage.Security
 		/// </summary>
 		public enum LogonTypes
 		{
-			Interactive	= 1,
+			Interactive	= 2,
 
-			Batch		= 0,
+			Batch		= 4,
 
-			Network		= 2,
+			Network		= 3,
 
 			Service		= 5,
 
-			Unlock		= 6,
+			Unlock		= 7,
 
 			/// <summary>
 			/// This logon type preserves the name and password in the 
@@ -66,7 +66,7 @@ namespace Sage.Security
 			/// connections to other network servers while impersonating the 
 			/// client. 
 			/// </summary>
-			NetworkClearText	= 3,
+			NetworkClearText	= 8,
 			
 			/// <summary>
 			/// This logon type allows the caller to clone its current token 
@@ -74,7 +74,7 @@ namespace Sage.Security
 			/// logon session has the same local identifier but uses different 
 			/// credentials for other network connections. 
 			/// </summary>
-			NewCredentials	= 4
+			NewCredentials	= 9
 		}
 
 		/// <summary>
@@ -91,7 +91,7 @@ namespace Sage.Security
 			/// <summary>
 			/// Windows 2000 login mechanism. This is the preferred login mechanism.
 			/// </summary>
-			WINNT50		= 1,
+			WINNT50		= 3,
 			
 			/// <summary>
 			/// Windows NT 4.0 login mechanism.
@@ -101,7 +101,7 @@ namespace Sage.Security
 			/// <summary>
 			/// Windows NT 3.5 login mechanism.
 			/// </summary>
-			WINNT35		= 3
+			WINNT35		= 1
 		}
 		#endregion
 
