@@ -11,7 +11,7 @@ namespace Sage.Security.StrongPassword
 		/// Constructor that has the failed requirement, mostly used internally.
 		/// There is no public interface to set the FailedRequirement property.
 		/// </summary>
-		public StrongPasswordException(StrongPasswordRequirement failedRequirement):base(StrongPasswordException.CreateMessage(failedRequirement))
+		public StrongPasswordException(StrongPasswordRequirement failedRequirement, int minLength = StrongPasswordObj.m_minPasswordLength, int maxLength = StrongPasswordObj.m_maxPasswordLength):base(StrongPasswordException.CreateMessage(failedRequirement, minLength, maxLength))
 		{
 			m_failedRequirement = failedRequirement;
 		}
@@ -31,7 +31,7 @@ namespace Sage.Security.StrongPassword
 		// private member variables.
 		private StrongPasswordRequirement	m_failedRequirement;
 
-		public static string CreateMessage(StrongPasswordRequirement failedRequirement)
+		public static string CreateMessage(StrongPasswordRequirement failedRequirement, int minLength = StrongPasswordObj.m_minPasswordLength, int maxLength = StrongPasswordObj.m_maxPasswordLength)
 		{
 			string message = Strings.StrongPasswordOther_Description;
 			switch(failedRequirement)
@@ -44,12 +44,12 @@ namespace Sage.Security.StrongPassword
 		    
 				case StrongPasswordRequirement.MaxLength:
 				{
-					message	= string.Format(Strings.StrongPasswordMaxChars_Description ,StrongPasswordObj.MaxStrongPasswordLength);
+					message	= string.Format(Strings.StrongPasswordMaxChars_Description , maxLength);
 				}
 				break;
 				case StrongPasswordRequirement.MinLength:
 				{
-					message	= string.Format(Strings.StrongPasswordMinChars_Description , StrongPasswordObj.MinStrongPasswordLength);
+					message	= string.Format(Strings.StrongPasswordMinChars_Description , minLength);
 				}
 				break;
 				case StrongPasswordRequirement.Digit:

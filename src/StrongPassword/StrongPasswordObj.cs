@@ -14,8 +14,8 @@ namespace Sage.Security.StrongPassword
 	/// </summary>
 	public class StrongPasswordObj
 	{
-        private const int m_minPasswordLength = 8;
-        private const int m_maxPasswordLength = 255;
+        internal const int m_minPasswordLength = 8;
+        internal const int m_maxPasswordLength = 255;
 
 		// Default constructor.
         public StrongPasswordObj()
@@ -418,7 +418,7 @@ namespace Sage.Security.StrongPassword
 
             if (isSuccessfullyTested == false)
             {
-                throw new StrongPasswordException(failedRequirement);
+                throw new StrongPasswordException(failedRequirement, m_currentMinPasswordLength, m_currentMaxPasswordLength);
             }
         }
 
