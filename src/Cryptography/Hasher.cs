@@ -85,6 +85,7 @@ namespace Sage.Security.Cryptography
 			byte[] plainTextBytes	= System.Text.Encoding.Unicode.GetBytes(plainTextVal);
 			// create the hash value for this..
 			byte[] hashBytes		= hashAlgorithm.ComputeHash(plainTextBytes);
+			hashAlgorithm.Dispose();
 
 			StringBuilder hash		= new StringBuilder();
 			foreach (byte hashByte in hashBytes)
