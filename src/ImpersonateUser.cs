@@ -80,6 +80,7 @@ namespace Sage.Security
 		[PermissionSet(SecurityAction.Demand, Name = "FullTrust")]
 		public void BeginImpersonation()
 		{
+            EndImpersonation();
             _tokenHandle = IntPtr.Zero;
 			bool returnValue = Advapi32.LogonUser(
                 _userName, 
@@ -128,6 +129,9 @@ namespace Sage.Security
 		{
 			if (! _disposed)
 			{
+				// Only the impersonating thread can undo; the finalizer's thread just closes the token.
+				if (! disposing)
+					_impersonatedUser = null;
                 EndImpersonation();				
 			}
 
