@@ -344,8 +344,7 @@ namespace Sage.Security.StrongPassword
                 }
                 else if (attribute == StrongPasswordRequirement.SpecialCharacter)
                 {
-                    string passLower = m_strongPassword;
-                    foreach (Char currChar in passLower)
+                    foreach (Char currChar in m_strongPassword)
                     {
                         if (m_strongPasswordSpecialChars.Contains(currChar.ToString()))
                         {
