@@ -151,14 +151,14 @@ namespace Sage.Security.StrongPassword
 		{
 			get
 			{
-				return m_currentValue;
+				return m_currentInvalidValue;
 			}
 		}
         private int m_currentMinPasswordLength = StrongPasswordObj.m_minPasswordLength;
         private int m_currentMaxPasswordLength = StrongPasswordObj.m_maxPasswordLength;
 
 		// Default values per public document.
-        private StrongPasswordRequirement m_currentValue = StrongPasswordRequirement.Digit;
+        private StrongPasswordRequirement m_currentInvalidValue = StrongPasswordRequirement.Digit;
 
 		#endregion
         #region Member Functions
@@ -170,7 +170,7 @@ namespace Sage.Security.StrongPassword
 			m_strongPassword			= null;
             m_requirementFlags = new BitArray(System.Enum.GetValues(typeof(StrongPasswordRequirement)).Length, false);
 
-			m_currentValue				= StrongPasswordRequirement.Digit;
+			m_currentInvalidValue		= StrongPasswordRequirement.Digit;
 		}
 
 		/// <summary>
