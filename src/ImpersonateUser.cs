@@ -29,9 +29,9 @@ namespace Sage.Security
 
 		private static string GetErrorMessage(int errorCode)
 		{
-			int FORMAT_MESSAGE_ALLOCATE_BUFFER = Convert.ToInt32("0x100", 16);
-			int FORMAT_MESSAGE_IGNORE_INSERTS = Convert.ToInt32("0x200", 16);
-			int FORMAT_MESSAGE_FROM_SYSTEM = Convert.ToInt32("0x1000", 16);
+			int FORMAT_MESSAGE_ALLOCATE_BUFFER = 0x100;
+			int FORMAT_MESSAGE_IGNORE_INSERTS = 0x200;
+			int FORMAT_MESSAGE_FROM_SYSTEM = 0x1000;
 
 			int messageSize = 255;
 
