@@ -33,10 +33,10 @@ namespace Sage.Security.Cryptography
 
 			Assembly executingAssembly	= Assembly.GetExecutingAssembly();
 	
-			string episAssemblyPublicToken		= Convert.ToBase64String(executingAssembly.GetName().GetPublicKey());
-			string callingAssemblyPublicToken	= Convert.ToBase64String(callingAssembly.GetName().GetPublicKey());
+			string episAssemblyPublicKey		= Convert.ToBase64String(executingAssembly.GetName().GetPublicKey());
+			string callingAssemblyPublicKey	= Convert.ToBase64String(callingAssembly.GetName().GetPublicKey());
 
-			if (episAssemblyPublicToken != callingAssemblyPublicToken)
+			if (episAssemblyPublicKey != callingAssemblyPublicKey)
 			{
 				throw new System.Security.SecurityException(Strings.IllegalAccessMsg);
 			}
