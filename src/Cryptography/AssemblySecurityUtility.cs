@@ -34,7 +34,7 @@ namespace Sage.Security.Cryptography
 			Assembly executingAssembly	= Assembly.GetExecutingAssembly();
 	
 			string episAssemblyPublicKey		= Convert.ToBase64String(executingAssembly.GetName().GetPublicKey());
-			string callingAssemblyPublicKey	= Convert.ToBase64String(callingAssembly.GetName().GetPublicKey());
+			string callingAssemblyPublicKey		= Convert.ToBase64String(callingAssembly.GetName().GetPublicKey());
 
 			if (episAssemblyPublicKey != callingAssemblyPublicKey)
 			{
